@@ -4,8 +4,8 @@ using GoogleMobileAds.Api;
 
 public class Ads : MonoBehaviour
 {
-    public const string BANNERID = "YOUR_ADMOB_BANNER_ID";
-    public const string INTERSID = "YOUR_ADMOB_INTERSTITIAL_ID";
+    public const string BANNERID = AdsIds.admobBannerId;
+    public const string INTERSID = AdsIds.admobFullId;
 
     public static Ads ads;
     public static bool HasPlayedGame;
@@ -55,11 +55,12 @@ public class Ads : MonoBehaviour
         rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
 
         AdRequest request = new AdRequest.Builder().Build();
-        rewardBasedVideo.LoadAd(request, "YOUR_ADMOB_REWARD_ID");
+        rewardBasedVideo.LoadAd(request, AdsIds.admobRewardId);
     }
 
     public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
     {
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 5000);
         // Scene index 0 refreshes the store; any other scene refreshes the in-play data.
         if (Application.loadedLevel == 0)
         {
