@@ -1,6 +1,5 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api), AdMob's SDK: only the members that Ads calls.
-// A load stays in flight until the host lets the network answer with Ad.AnswerLoads(). The console is
-// its screen.
+// A load stays in flight until Ad.AnswerLoads(). The console is its screen.
 using System;
 using System.Collections.Generic;
 

@@ -8,8 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The scripts and the stand-ins keep static state: the scene starts once, as in a run, and the
-// networks answer; the console is the ad networks' screen.
+// The scripts and the stand-ins keep static state: the scene starts once, as in a run.
 public class Scene
 {
     public readonly StringWriter screen = new StringWriter();
@@ -26,7 +25,6 @@ public class Scene
     }
 }
 
-// Each test first brings about the state that it needs.
 public class AdsTests : IClassFixture<Scene>
 {
     private const string AdMobShown = "AdMob InterstitialAd " + AdsIds.admobFullId + ": shown";
