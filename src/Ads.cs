@@ -52,13 +52,14 @@ public class Ads : MonoBehaviour
     {
         rewardBasedVideo = RewardBasedVideoAd.Instance;
 
+        rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
         rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
 
         AdRequest request = new AdRequest.Builder().Build();
         rewardBasedVideo.LoadAd(request, AdsIds.admobRewardId);
     }
 
-    public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
+    public void HandleRewardBasedVideoRewarded(object sender, System.EventArgs args)
     {
         PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 5000);
         // Scene index 0 refreshes the store; any other scene refreshes the in-play data.
@@ -72,6 +73,13 @@ public class Ads : MonoBehaviour
             ShowMessage.msg.showMsg("Get 5000 Coins!");
             PlayUI.playUIScript.updatePlayData();
         }
+    }
+
+    // Asks for the next video, whether or not the player watched this one to its end.
+    public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
+    {
+        AdRequest request = new AdRequest.Builder().Build();
+        rewardBasedVideo.LoadAd(request, AdsIds.admobRewardId);
     }
 
     public bool ShowAdMobRewardVideo()

@@ -43,10 +43,7 @@ namespace GoogleMobileAds.Api
             foreach (Ad ad in answered)
             {
                 ad.loaded = true;
-                if (ad.OnAdLoaded != null)
-                {
-                    ad.OnAdLoaded(ad, EventArgs.Empty);
-                }
+                ad.OnAdLoaded?.Invoke(ad, EventArgs.Empty);
             }
         }
 
@@ -129,7 +126,10 @@ namespace GoogleMobileAds.Api
     {
         public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
 
+        public event EventHandler<EventArgs> OnAdRewarded;
         public event EventHandler<EventArgs> OnAdClosed;
+
+        public bool skips;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
@@ -137,12 +137,16 @@ namespace GoogleMobileAds.Api
             Load();
         }
 
-        // The player closes the video as soon as it shows.
+        // The player watches the video to its end, unless skips is set by the host, and closes it.
         public void Show()
         {
-            if (ShowLoaded() && OnAdClosed != null)
+            if (ShowLoaded())
             {
-                OnAdClosed(this, EventArgs.Empty);
+                if (!skips)
+                {
+                    OnAdRewarded?.Invoke(this, EventArgs.Empty);
+                }
+                OnAdClosed?.Invoke(this, EventArgs.Empty);
             }
         }
     }

@@ -211,12 +211,11 @@ public class AdsTests : IClassFixture<Scene>
     }
 
     [Fact]
-    public void RewardVideoShowsOnlyWhenLoadedAndItsCloseAddsTheCoinsInEachScene()
+    public void RewardVideoAddsTheCoinsInEachSceneWhenWatchedToItsEndAndIsAskedForAgainOnClose()
     {
         foreach (int level in new int[] { 0, 1 })
         {
             Application.loadedLevel = level;
-            RewardBasedVideoAd.Instance.LoadAd(new AdRequest.Builder().Build(), AdsIds.admobRewardId);
             Ad.AnswerLoads();
             ShowMessage.msg.text.text = "";
             int coins = PlayerPrefs.GetInt("Coins");
@@ -227,5 +226,11 @@ public class AdsTests : IClassFixture<Scene>
             Assert.Equal((coins + 5000).ToString(), shown.text);
         }
         Application.loadedLevel = 0;
+        Ad.AnswerLoads();
+        int before = PlayerPrefs.GetInt("Coins");
+        RewardBasedVideoAd.Instance.skips = true;
+        Assert.True(Ads.ads.ShowAdMobRewardVideo());
+        RewardBasedVideoAd.Instance.skips = false;
+        Assert.Equal(before, PlayerPrefs.GetInt("Coins"));
     }
 }
