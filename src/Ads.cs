@@ -117,6 +117,7 @@ public class Ads : MonoBehaviour
     //load ad mob first
     public void loadAdMobInterstitial()
     {
+        interstitial?.Destroy();
         interstitial = new InterstitialAd(INTERSID);
 
         AdRequest request = new AdRequest.Builder().Build();
@@ -127,6 +128,7 @@ public class Ads : MonoBehaviour
 
     public void loadAdMobInterstitial2()
     {
+        interstitial2?.Destroy();
         interstitial2 = new InterstitialAd(INTERSID);
 
         AdRequest request = new AdRequest.Builder().Build();
@@ -211,6 +213,7 @@ public class Ads : MonoBehaviour
         // next time.
         Chartboost.cacheInterstitial(CBLocation.Default);
 
+        interstitial0?.Destroy();
         interstitial0 = new InterstitialAd(INTERSID);
         AdRequest request = new AdRequest.Builder().Build();
 
@@ -362,6 +365,7 @@ public class Ads : MonoBehaviour
         }
 
         //load admob, nop: show unity
+        interstitial0?.Destroy();
         interstitial0 = new InterstitialAd(INTERSID);
         AdRequest request = new AdRequest.Builder().Build();
 

@@ -47,6 +47,13 @@ namespace GoogleMobileAds.Api
             }
         }
 
+        // The ad no longer answers nor shows.
+        public void Destroy()
+        {
+            inFlight.Remove(this);
+            loaded = false;
+        }
+
         public bool IsLoaded()
         {
             return loaded;
