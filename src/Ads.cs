@@ -101,9 +101,7 @@ public class Ads : MonoBehaviour
         // video.
         try
         {
-            string id = BANNERID;
-            _bannerView = new BannerView(
-                    id, AdSize.Banner, AdPosition.Top);
+            _bannerView = new BannerView(BANNERID, AdSize.Banner, AdPosition.Top);
 
             AdRequest request = new AdRequest.Builder().Build();
 
